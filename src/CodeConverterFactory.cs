@@ -30,10 +30,9 @@ namespace Rhino.Runtime.Code.Serialization.Json
       if (typeof(CodeTemplate).IsAssignableFrom(typeToConvert))
         return new CodeTemplateConverter();
 
-      // The interface converter takes its options from RhinoCodeJson.DefaultCodeConversionOptions,
-      // not from this factory's Options property.
+      // The interface converter takes its part selection from this factory's Options property.
       if (typeof(ICodeTemplate).IsAssignableFrom(typeToConvert))
-        return new CodeTemplateInterfaceConverter() { Options = RhinoCodeJson.DefaultCodeConversionOptions };
+        return new CodeTemplateInterfaceConverter() { Options = Options };
 
       // CanConvert only returns true for ICodeTemplate types, so this is reached only when
       // CreateConverter is called directly with another type.

@@ -47,6 +47,16 @@ namespace Rhino.Runtime.Code.Tests
     }
 
     [Fact]
+    public void WritesOnlyTheSelectedParts()
+    {
+      var keys = Keys(NewCode().Serialize(new CodeTemplateOptions { IncludeTitle = true, IncludeText = false }));
+      Assert.Contains("title", keys);
+      Assert.DoesNotContain("text", keys);
+
+      Assert.Contains("text", Keys(NewCode().Serialize()));
+    }
+
+    [Fact]
     public void ReadsBackEachPartThatIsWritten()
     {
       var template = RhinoCodeJson.Deserialize<CodeTemplate>(NewCode().Serialize());
