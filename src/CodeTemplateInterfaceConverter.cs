@@ -28,14 +28,14 @@ namespace Rhino.Runtime.Code.Serialization.Json
       JsonSerializer.Serialize(writer, codeTemplate.LanguageId, options);
 
       // Write title.
-      if (Options.IncludeTitle && options.DefaultIgnoreCondition == JsonIgnoreCondition.WhenWritingNull && codeTemplate.Title != null)
+      if (Options.IncludeTitle && (options.DefaultIgnoreCondition != JsonIgnoreCondition.WhenWritingNull || codeTemplate.Title != null))
       {
         writer.WritePropertyName("title");
         JsonSerializer.Serialize(writer, codeTemplate.Title, options);
       }
 
       // Write textual exchange.
-      if (Options.IncludeText && options.DefaultIgnoreCondition == JsonIgnoreCondition.WhenWritingNull && codeTemplate.Text != null)
+      if (Options.IncludeText && (options.DefaultIgnoreCondition != JsonIgnoreCondition.WhenWritingNull || codeTemplate.Text != null))
       {
         writer.WritePropertyName("text");
         JsonSerializer.Serialize(writer, codeTemplate.Text, options);
@@ -45,8 +45,8 @@ namespace Rhino.Runtime.Code.Serialization.Json
       if (Options.IncludeStage)
       {
         if (codeTemplate.StageStorage is { } storageTemplate &&
-          options.DefaultIgnoreCondition == JsonIgnoreCondition.WhenWritingNull &&
-          storageTemplate.Uri != null)
+          (options.DefaultIgnoreCondition != JsonIgnoreCondition.WhenWritingNull ||
+          storageTemplate.Uri != null))
         {
           writer.WritePropertyName("stagePath");
           // Stage and storage are flattened to their Uri strings, and the environment to its Id.
@@ -59,8 +59,8 @@ namespace Rhino.Runtime.Code.Serialization.Json
       if (Options.IncludeStorage)
       {
         if (codeTemplate.Storage is { } storageTemplate &&
-          options.DefaultIgnoreCondition == JsonIgnoreCondition.WhenWritingNull &&
-          storageTemplate.Uri != null)
+          (options.DefaultIgnoreCondition != JsonIgnoreCondition.WhenWritingNull ||
+          storageTemplate.Uri != null))
         {
           writer.WritePropertyName("storageUri");
           writer.WriteStringValue(storageTemplate.Uri);
@@ -71,8 +71,8 @@ namespace Rhino.Runtime.Code.Serialization.Json
       if (Options.IncludeEnviron)
       {
         if (codeTemplate.Environ is { } environTemplate &&
-          options.DefaultIgnoreCondition == JsonIgnoreCondition.WhenWritingNull &&
-          environTemplate.Id != null)
+          (options.DefaultIgnoreCondition != JsonIgnoreCondition.WhenWritingNull ||
+          environTemplate.Id != null))
         {
           writer.WritePropertyName("environId");
           writer.WriteStringValue(environTemplate.Id);
@@ -81,8 +81,8 @@ namespace Rhino.Runtime.Code.Serialization.Json
 
       // Write input parameters.
       if (Options.IncludeInputParams &&
-        options.DefaultIgnoreCondition == JsonIgnoreCondition.WhenWritingNull &&
-        codeTemplate.Inputs != null)
+        (options.DefaultIgnoreCondition != JsonIgnoreCondition.WhenWritingNull ||
+        codeTemplate.Inputs != null))
       {
         writer.WritePropertyName("inputs");
         JsonSerializer.Serialize(writer, codeTemplate.Inputs, options);
@@ -90,8 +90,8 @@ namespace Rhino.Runtime.Code.Serialization.Json
 
       // Write output parameters.
       if (Options.IncludeOutputParams &&
-        options.DefaultIgnoreCondition == JsonIgnoreCondition.WhenWritingNull &&
-        codeTemplate.Outputs != null)
+        (options.DefaultIgnoreCondition != JsonIgnoreCondition.WhenWritingNull ||
+        codeTemplate.Outputs != null))
       {
         writer.WritePropertyName("outputs");
         JsonSerializer.Serialize(writer, codeTemplate.Outputs, options);
@@ -99,8 +99,8 @@ namespace Rhino.Runtime.Code.Serialization.Json
 
       // Write diagnostics.
       if (Options.IncludeDiagnostics &&
-        options.DefaultIgnoreCondition == JsonIgnoreCondition.WhenWritingNull &&
-        codeTemplate.Diagnostics != null)
+        (options.DefaultIgnoreCondition != JsonIgnoreCondition.WhenWritingNull ||
+        codeTemplate.Diagnostics != null))
       {
         writer.WritePropertyName("diagnostics");
         JsonSerializer.Serialize(writer, codeTemplate.Diagnostics, options);

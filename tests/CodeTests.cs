@@ -4,6 +4,7 @@ namespace Rhino.Runtime.Code.Tests
   using System.Collections.Generic;
   using System.Linq;
   using System.Text.Json;
+  using System.Text.Json.Serialization;
 
   using Rhino.Runtime.Code.Diagnostics;
   using Rhino.Runtime.Code.Environments;
@@ -54,6 +55,30 @@ namespace Rhino.Runtime.Code.Tests
       Assert.DoesNotContain("text", keys);
 
       Assert.Contains("text", Keys(NewCode().Serialize()));
+    }
+
+    [Fact]
+    public void WritesWithTheCallersOwnOptionsAndConvertersFirst()
+    {
+      var code = NewCode();
+      code.Outputs = null;
+      var json = code.Serialize(null, new JsonSerializerOptions { Converters = { new LanguageIdConverter() } });
+      var root = JsonDocument.Parse(json).RootElement;
+
+      Assert.DoesNotContain("\n", json);
+      Assert.Equal("python", root.GetProperty("language").GetString());
+      Assert.Equal("Subtract", root.GetProperty("title").GetString());
+      Assert.Equal("c = a - b", root.GetProperty("text").GetString());
+      Assert.Equal(JsonValueKind.Null, root.GetProperty("outputs").ValueKind);
+    }
+
+    class LanguageIdConverter : JsonConverter<LanguageIdentity>
+    {
+      public override LanguageIdentity Read(ref Utf8JsonReader reader, Type typeToConvert, JsonSerializerOptions options) =>
+        throw new NotSupportedException();
+
+      public override void Write(Utf8JsonWriter writer, LanguageIdentity language, JsonSerializerOptions options) =>
+        writer.WriteStringValue(language.Taxon.Id);
     }
 
     [Fact]
