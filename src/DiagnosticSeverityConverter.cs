@@ -38,7 +38,7 @@ namespace Rhino.Runtime.Code.Serialization.Json
     {
       // The written name is the lowercased enum name, for example Warning becomes "warning". This
       // must stay in step with the strings the reader matches.
-      writer.WriteStringValue(diag.ToString().ToLower());
+      writer.WriteStringValue(diag.ToString().ToLowerInvariant());
     }
   }
 }

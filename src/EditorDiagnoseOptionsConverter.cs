@@ -34,6 +34,7 @@ namespace Rhino.Runtime.Code.Serialization.Json
           throw new JsonException();
 
         var propertyName = reader.GetString();
+        reader.Skip();
       }
 
       return diagnoseOptions;

@@ -41,6 +41,9 @@ namespace Rhino.Runtime.Code.Serialization.Json
             // null throws.
             version = new Version(JsonSerializer.Deserialize<string>(ref reader, options));
             break;
+          default:
+            reader.Skip();
+            break;
         }
       }
 
