@@ -25,14 +25,14 @@ namespace Rhino.Runtime.Code.Serialization.Json
       // Any property absent from the JSON keeps this default: null, or the default
       // LanguageIdentity.
       var languageId = default(LanguageIdentity);
-      string title = null!;
-      string text = null!;
-      string stagePath = null!;
-      string storageUri = null!;
-      string environId = null!;
+      string title = null;
+      string text = null;
+      string stagePath = null;
+      string storageUri = null;
+      string environId = null;
       var inputParams = default(ParamsTemplate);
       var outputParams = default(ParamsTemplate);
-      var diagnostics = null! as List<Diagnostic>;
+      List<Diagnostic> diagnostics = null;
 
       // The reader must be positioned on the opening brace of the object.
       if (reader.TokenType != JsonTokenType.StartObject)
@@ -93,7 +93,7 @@ namespace Rhino.Runtime.Code.Serialization.Json
         Environ = new EnvironTemplate { Id = environId },
         Inputs = inputParams,
         Outputs = outputParams,
-        Diagnostics = diagnostics!,
+        Diagnostics = diagnostics,
       };
     }
 

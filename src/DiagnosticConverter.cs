@@ -18,9 +18,9 @@ namespace Rhino.Runtime.Code.Serialization.Json
     {
       // Any key absent from the JSON stays null or default and is passed as-is to the Diagnostic
       // constructor.
-      var id = null! as string;
+      string id = null;
       var severity = default(DiagnosticSeverity);
-      var message = null! as string;
+      string message = null;
       var target = default(DiagnosticTarget);
 
       if (reader.TokenType != JsonTokenType.StartObject)

@@ -16,7 +16,7 @@ namespace Rhino.Runtime.Code.Serialization.Json
       Type typeToConvert,
       JsonSerializerOptions options)
     {
-      var path = null! as string;
+      string path = null;
       // A missing "location" key leaves the default DiagnosticLocation.
       var range = default(DiagnosticLocation);
 

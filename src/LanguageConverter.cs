@@ -16,8 +16,8 @@ namespace Rhino.Runtime.Code.Serialization.Json
       Type typeToConvert,
       JsonSerializerOptions options)
     {
-      var id = null! as string;
-      var version = null! as Version;
+      string id = null;
+      Version version = null;
 
       if (reader.TokenType != JsonTokenType.StartObject)
         throw new JsonException();
