@@ -33,7 +33,6 @@ namespace Rhino.Runtime.Code.Serialization.Json
         if (reader.TokenType != JsonTokenType.PropertyName)
           throw new JsonException();
 
-        var propertyName = reader.GetString();
         reader.Skip();
       }
 

@@ -135,13 +135,13 @@ namespace Rhino.Runtime.Code.Serialization.Json
       if (editorOptions.DiagnoseOptions is { } diagnoseOptions)
       {
         writer.WritePropertyName("diagnoseOptions");
-        JsonSerializer.Serialize(writer, editorOptions.DiagnoseOptions, options);
+        JsonSerializer.Serialize(writer, diagnoseOptions, options);
       }
 
       if (editorOptions.FormatOptions is { } formatOptions)
       {
         writer.WritePropertyName("formatOptions");
-        JsonSerializer.Serialize(writer, editorOptions.FormatOptions, options);
+        JsonSerializer.Serialize(writer, formatOptions, options);
       }
 
       writer.WriteEndObject();

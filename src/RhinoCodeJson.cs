@@ -159,9 +159,7 @@ namespace Rhino.Runtime.Code.Serialization.Json
             // Callers serializing in a tight loop pay this cost once per call.
             JsonSerializerOptions serializerOptions = BuildJsonSerializerOptions(options, codeConversionOptions);
 
-            string json = JsonSerializer.Serialize(data, serializerOptions);
-
-            return json;
+            return JsonSerializer.Serialize(data, serializerOptions);
         }
 
         /// <summary>
@@ -195,9 +193,7 @@ namespace Rhino.Runtime.Code.Serialization.Json
 
             // A JSON literal null yields the default value of TValue, which is null for reference
             // types. Malformed JSON throws a JsonException from the serializer.
-            TValue result = JsonSerializer.Deserialize<TValue>(json, serializerOptions);
-
-            return result;
+            return JsonSerializer.Deserialize<TValue>(json, serializerOptions);
         }
 
         /// <summary>
@@ -232,9 +228,7 @@ namespace Rhino.Runtime.Code.Serialization.Json
 
             // The static type passed to the serializer is Code, so the code factory is asked about
             // Code itself, while the generic overload dispatches on T, which may be a wider type.
-            string json = JsonSerializer.Serialize(code, serializerOptions);
-
-            return json;
+            return JsonSerializer.Serialize(code, serializerOptions);
         }
     }
 }
