@@ -33,12 +33,12 @@ namespace Rhino.Runtime.Code.Serialization.Json
 
     public override void Write(
       Utf8JsonWriter writer,
-      DiagnosticSeverity diag,
+      DiagnosticSeverity severity,
       JsonSerializerOptions options)
     {
       // The written name is the lowercased enum name, for example Warning becomes "warning". This
       // must stay in step with the strings the reader matches.
-      writer.WriteStringValue(diag.ToString().ToLowerInvariant());
+      writer.WriteStringValue(severity.ToString().ToLowerInvariant());
     }
   }
 }

@@ -18,7 +18,7 @@ namespace Rhino.Runtime.Code.Serialization.Json
     {
       string path = null;
       // A missing "location" key leaves the default DiagnosticLocation.
-      var range = default(DiagnosticLocation);
+      var location = default(DiagnosticLocation);
 
       if (reader.TokenType != JsonTokenType.StartObject)
         throw new JsonException();
@@ -38,14 +38,12 @@ namespace Rhino.Runtime.Code.Serialization.Json
             path = JsonSerializer.Deserialize<string>(ref reader, options);
             break;
           case "location":
-            range = JsonSerializer.Deserialize<DiagnosticLocation>(ref reader, options);
+            location = JsonSerializer.Deserialize<DiagnosticLocation>(ref reader, options);
             break;
         }
       }
 
-      // The JSON key "location" is held in the local range before being passed as the location
-      // argument.
-      return new DiagnosticTarget(path: path, location: range);
+      return new DiagnosticTarget(path: path, location: location);
     }
 
     public override void Write(
