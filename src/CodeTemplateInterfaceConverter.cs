@@ -34,7 +34,7 @@ namespace Rhino.Runtime.Code.Serialization.Json
         JsonSerializer.Serialize(writer, codeTemplate.Title, options);
       }
 
-      // Write textual exchange.
+      // Write text.
       if (Options.IncludeText && (options.DefaultIgnoreCondition != JsonIgnoreCondition.WhenWritingNull || codeTemplate.Text != null))
       {
         writer.WritePropertyName("text");
